@@ -41,3 +41,24 @@ public class BackgroundMusic
 {
 	public UnityEvent Stop = new UnityEvent();
 }
+
+public class IAPProcess
+{
+	public UnityEvent Success = new UnityEvent();
+}
+
+public class Popup
+{
+}
+
+public class EnemySound
+{
+}
+
+public class TowerPointSound
+{
+}
+
+public class BulletSound
+{
+}

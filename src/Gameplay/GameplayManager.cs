@@ -39,8 +39,10 @@ namespace Gameplay
         private void Start()
         {
             ApplicationEvent.ReadData.ReadMissionDataDone.AddListener(OnReadMissionDataDone);
+            SingletonMonoBehaviour<MessageManager>.Instance.AddListener<ChangeGoldMessage>(HandleChangeGoldMessage);
             GameObject temp = GetMap(Singleton<GameData>.Instance.MapId);
             temp.transform.position = Vector3.zero;
+            ReadMapData.ReadMapByID(Singleton<GameData>.Instance.MapId);
             moreItem.Reload();
         }
 
@@ -296,6 +298,7 @@ namespace Gameplay
             Timing.KillCoroutines("IESpawnEnemy");
             isReadyToStartWave = true;
             isLastEnemyActived = false;
+            ReadMapData.ReadMapByID(Singleton<GameData>.Instance.MapId);
             UIManager.Instance.Reset();
             Timing.RunCoroutine(PushObjects(), Segment.SlowUpdate);
             Timing.RunCoroutine(OpenCloud(), Segment.SlowUpdate);

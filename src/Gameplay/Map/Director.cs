@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Gameplay.Map
+{
+	/// <summary>
+	/// A path arrow, shown between waves.
+	/// </summary>
+	public class Director : MonoBehaviour
+	{
+	}
+}

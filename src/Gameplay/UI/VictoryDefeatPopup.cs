@@ -1,0 +1,8 @@
+// UIManager names these namespaces; nothing of them is used.
+namespace Gameplay.UI.VictoryPopup
+{
+}
+
+namespace Gameplay.UI.DefeatPopup
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Unit.Bullet
+{
+	public class BaseBullet : MonoBehaviour
+	{
+		public int id;
+	}
+}

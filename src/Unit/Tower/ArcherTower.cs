@@ -1,0 +1,7 @@
+namespace Unit.Tower
+{
+	public class ArcherTower : BaseTower
+	{
+		public float slowTime;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Unit.Tower
+{
+	public class LiquidTower : BaseTower
+	{
+		public float timeSlow;
+	}
+}
