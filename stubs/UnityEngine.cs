@@ -41,11 +41,7 @@ namespace UnityEngine
             return map[original];
         }
 
-        public static void Destroy(Object o)
-        {
-            if (o is GameObject go) go.Leave(true);
-            else if (o is Component c) { c.gameObject.components.Remove(c); c.destroyed = true; }
-        }
+        public static void Destroy(Object o) => (o as GameObject)?.Leave(true);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
@@ -194,8 +190,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
-        public bool enabled { get => isEnabled; set { isEnabled = value; gameObject.Refresh(); } }
+        public bool enabled = true;
         public bool isActiveAndEnabled => enabled && gameObject.Live;
     }
 
