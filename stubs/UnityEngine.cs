@@ -207,8 +207,8 @@ namespace UnityEngine
         {
             if (!gameObject.Live) { if (on) { on = false; Call("OnDisable"); } return; }
             if (!awoken) { awoken = true; Call("Awake"); }
+            // Awake may have deactivated the object.
             if (enabled && !on && gameObject.Live) { on = true; Call("OnEnable"); }
-            else if (!enabled && on) { on = false; Call("OnDisable"); }
         }
 
         /// <summary>Calls a message by name, as the engine and animation events do.</summary>
