@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, the host of these scripts, which is not rebuilt here: objects and
-// components with their Awake, OnEnable, OnDisable, Start and Update, time, input, resources and a
-// frame loop that the host program drives through Engine.
+// components with their Awake, OnEnable, OnDisable, Start, Update and OnDestroy, time, input,
+// resources and a frame loop that the host program drives through Engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -140,7 +140,7 @@ namespace UnityEngine
                 scene.Remove(g);
                 foreach (Component c in g.components)
                 {
-                    if (c is MonoBehaviour b) b.Refresh();
+                    if (c is MonoBehaviour b) { b.Refresh(); if (destroy && b.awoken) b.Call("OnDestroy"); }
                     c.destroyed = destroy;
                 }
                 g.destroyed = destroy;
@@ -198,7 +198,8 @@ namespace UnityEngine
     {
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static List<Invocation> invokes = new List<Invocation>();
-        bool awoken, on;
+        internal bool awoken;
+        bool on;
         internal bool started;
 
         internal void ResetState() => awoken = on = started = false;

@@ -43,6 +43,15 @@ public class MissionTests
     }
 
     [Fact]
+    public void AnEarlyStartCancelsTheCountdownItCut()
+    {
+        Game game = Play.Start(4);
+        Data.TimeAutoNextWave = 20000;
+        Assert.Contains("Wave 2/3", game.Do("startwave", "wait 6.1", "startwave"));
+        Assert.Contains("Wave 2/3 | health 8 | gold 196 | gems 100 | scene Gameplay\nshown: startwave", game.Run("wait 16.4"));
+    }
+
+    [Fact]
     public void LeaksToZeroHealthShowTheDefeatBoardOnce()
     {
         Game game = Play.Start(1);

@@ -24,6 +24,7 @@ public class ShopTests
     {
         Game game = Play.Start();
         Singleton<UserData>.Instance.UserItemData.quantityOfItem[0] = 0;
+        game.shop.itemShop.items[4].myItem = null;
         Assert.Contains("shop: gems 100 |  | you own: 0, you own: 1", game.Do("moreitem", "item0"));
         Assert.Contains("shop: gems 0 |  | you own: 2, you own: 1", game.Do("buyitem0", "buyitem0", "buyitem0"));
         Assert.Contains("shop: gems 0 | Item0 use | ", game.Run("infoitem0"));
@@ -33,7 +34,9 @@ public class ShopTests
     [Fact]
     public void ATowerIsAskedOfTheStoreAndTheTabReloadsOnlyWhenPaid()
     {
-        Game game = Play.Start();
+        Game left = Play.Start();
+        left.Do("mainpoint", "main2");
+        Game game = new Game();
         Assert.Contains("towers owned locked", game.Do("mainpoint", "main2"));
         Assert.Contains("towers owned locked", game.Run("buytower1"));
         Assert.Equal("tower1", IAPController.m_Instance.askedProductID);
@@ -48,6 +51,7 @@ public class ShopTests
             IAPController.m_Instance.pay = false;
         }
         Assert.Contains("panel: main1:100:origin main2:150:notEnough", game.Run("closeshop"));
+        Assert.False(left.shop.towerShop.itemSlot[1].unlocked.activeSelf);
     }
 
     [Fact]

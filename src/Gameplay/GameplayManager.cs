@@ -46,6 +46,11 @@ namespace Gameplay
             moreItem.Reload();
         }
 
+        private void OnDestroy()
+        {
+            ApplicationEvent.ReadData.ReadMissionDataDone.RemoveListener(OnReadMissionDataDone);
+        }
+
         private GameObject GetMap(int id)
         {
             GameObject temp =
@@ -226,8 +231,10 @@ namespace Gameplay
 
         private IEnumerator<float> IEStartWave(float delayTime)
         {
+            // An early start has already begun the wave that this countdown was for.
+            int wave = Singleton<GameData>.Instance.CurrentWave;
             yield return Timing.WaitForSeconds(delayTime);
-            StartWave();
+            if (wave == Singleton<GameData>.Instance.CurrentWave) StartWave();
         }
 
         /// <summary>

@@ -65,9 +65,10 @@ namespace Gameplay {
                     gr.Raycast(touchData, raycast);
                     if(raycast.Count > 0) {
                         // Only a press on the cover starts a drag. Any other UI hit returns the
-                        // camera to FREE.
+                        // camera to FREE and deselects the item.
                         if(raycast[0].gameObject.tag != "cover") {
                             CameraController.Instance.cameraState = CameraController.CAMERA_STATE.FREE;
+                            Deselect();
                         } else {
                             targeting = true;
                             temp = ItemSpawner.Instance.GetItem(myItem.id);

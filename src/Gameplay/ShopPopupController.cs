@@ -35,9 +35,13 @@ namespace Gameplay {
         void Start() {
             // Instance is set in Start, so it stays null until this object has started.
             Instance = this;
-            // Static events outlive scene loads. This listener stays registered until it is
-            // removed.
+            // Static events outlive scene loads. This listener stays registered until OnDestroy
+            // removes it.
             ApplicationEvent.IAPProcess.Success.AddListener(ReloadStatus);
+        }
+
+        void OnDestroy() {
+            ApplicationEvent.IAPProcess.Success.RemoveListener(ReloadStatus);
         }
 
         /// <summary>

@@ -38,10 +38,12 @@ namespace Gameplay.ItemShop {
 		}
 
 		/// <summary>
-		/// Reads myItem.id, so it is called on slots that hold an item.
+		/// A slot with no item keeps its text, as in OnEnable.
 		/// </summary>
 		public void Reset() {
-			currentQuantity.text = "you own: " + Singleton<UserData>.Instance.UserItemData.quantityOfItem[myItem.id];
+			if(myItem) {
+				currentQuantity.text = "you own: " + Singleton<UserData>.Instance.UserItemData.quantityOfItem[myItem.id];
+			}
 		}
 
 		public void ShowItemInfo() {
