@@ -349,14 +349,12 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public int plays;
-        public void Play() => plays++;
+        public void Play() { }
     }
 
     public class AudioSource : Behaviour
     {
-        public int plays;
-        public void Play() => plays++;
+        public void Play() { }
     }
 
     public static class Time
@@ -415,8 +413,7 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        public static int vibrations;
-        public static void Vibrate() => vibrations++;
+        public static void Vibrate() { }
     }
 
     /// <summary>What the host calls: load a scene it builds, keep prefabs out of it, run frames.</summary>
