@@ -58,7 +58,7 @@ public class EndGameBoard : BasePopup
 		gemText.text = SingletonMonoBehaviour<GameplayManager>.Instance.gemEarned.ToString();
 	}
 
-	IEnumerator<float> CloseCloud1()
+	IEnumerator<float> CloseCloudAndRestart()
 	{
 		SingletonMonoBehaviour<ChangeSceneEffect>.Instance.CloseCloud();
 		yield return Timing.WaitForSeconds(1f);
@@ -68,7 +68,7 @@ public class EndGameBoard : BasePopup
 		playing = false;
 	}
 
-	IEnumerator<float> CloseCloud2()
+	IEnumerator<float> CloseCloudAndNextMission()
 	{
 		SingletonMonoBehaviour<ChangeSceneEffect>.Instance.CloseCloud();
 		yield return Timing.WaitForSeconds(1f);
@@ -76,7 +76,7 @@ public class EndGameBoard : BasePopup
 		playing = false;
 	}
 
-	IEnumerator<float> CloseCloud3()
+	IEnumerator<float> CloseCloudAndGoHome()
 	{
 		SingletonMonoBehaviour<ChangeSceneEffect>.Instance.CloseCloud();
 		// Stops coroutines tagged IESpawnEnemy before leaving the match.
@@ -94,7 +94,7 @@ public class EndGameBoard : BasePopup
 		// A repeat press while a transition runs starts nothing, but it still plays the click.
 		if(!playing) {
 			playing = true;
-			Timing.RunCoroutine(CloseCloud1(), Segment.SlowUpdate);
+			Timing.RunCoroutine(CloseCloudAndRestart(), Segment.SlowUpdate);
 		}
 		SingletonMonoBehaviour<UISoundManager>.Instance.PlaySFXUIClick();
 	}
@@ -103,7 +103,7 @@ public class EndGameBoard : BasePopup
 	{
 		if(!playing) {
 			playing = true;
-			Timing.RunCoroutine(CloseCloud3(), Segment.SlowUpdate);
+			Timing.RunCoroutine(CloseCloudAndGoHome(), Segment.SlowUpdate);
 		}
 		SingletonMonoBehaviour<UISoundManager>.Instance.PlaySFXUIClick();
 	}
@@ -118,7 +118,7 @@ public class EndGameBoard : BasePopup
 
 		if(!playing) {
 			playing = true;
-			Timing.RunCoroutine(CloseCloud2(), Segment.SlowUpdate);
+			Timing.RunCoroutine(CloseCloudAndNextMission(), Segment.SlowUpdate);
 		}
 		SingletonMonoBehaviour<UISoundManager>.Instance.PlaySFXUIClick();
 	}
