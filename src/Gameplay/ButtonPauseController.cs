@@ -18,8 +18,7 @@ namespace Gameplay {
             base.OnClick();
             GameData.Instance.IsGamePaused = !GameData.Instance.IsGamePaused;
 
-            var isGamePaused = GameData.Instance.IsGamePaused;
-            if (isGamePaused) {
+            if (GameData.Instance.IsGamePaused) {
                 image.sprite = spriteResume;
                 UIManager.Instance.ShowOptionPopup();
                 // Time.timeScale is global, so this freezes scaled time for every scene object

@@ -53,9 +53,7 @@ namespace Gameplay
 
         private GameObject GetMap(int id)
         {
-            GameObject temp =
-                (GameObject) Instantiate(Resources.Load(PrefabPath.Map(id)));
-            return temp;
+            return (GameObject) Instantiate(Resources.Load(PrefabPath.Map(id)));
         }
 
         private void OnReadMissionDataDone()
