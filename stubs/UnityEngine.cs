@@ -66,7 +66,6 @@ namespace UnityEngine
             scene.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool Live => inScene && !destroyed && activeInHierarchy;

@@ -58,8 +58,8 @@ namespace Gameplay {
 
         public void ShowTower(BaseTower tower)
         {
-            title.gameObject.SetActive(true);
-            body.gameObject.SetActive(true);
+            title.SetActive(true);
+            body.SetActive(true);
             towerStat.SetActive(true);
             action.text = "<color=green><b>" + tower.myName + "</b></color>";
             description.text = tower.description;
